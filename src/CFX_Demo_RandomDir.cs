@@ -1,0 +1,15 @@
+/*
+ * Gives the object a random starting rotation, drawing each Euler axis between min and max once on
+ * wake.
+ */
+using UnityEngine;
+
+public class CFX_Demo_RandomDir : MonoBehaviour
+{
+	public Vector3 min = new Vector3(0, 0, 0), max = new Vector3(0, 360, 0);
+
+    void Awake()
+    {
+        transform.eulerAngles = new Vector3(Random.Range(min.x, max.x), Random.Range(min.y, max.y), Random.Range(min.z, max.z));
+    }
+}

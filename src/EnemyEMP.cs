@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class EnemyEMP : MonoBehaviour
+{
+
+    Animator amin;
+    public GameObject _EMPs;
+    float timeSpaceGen;
+    float timerGen;
+    public static bool gravityEMPs;
+    float timer;
+
+    bool stopGen;
+    void Start()
+    {
+
+        amin = GetComponent<Animator>();
+        amin.enabled = false;
+        timeSpaceGen = Random.Range(3, 4);
+
+    }
+
+    void Update()
+    {
+        Controller_Gen();
+
+        if (stopGen)
+        {
+            timer += Time.deltaTime;
+            if (timer >= 3.8f)
+            {
+                StopGen();
+                Rada.countEnemy--;
+                timer = 0;
+
+            }
+        }
+
+    }
+
+    void Controller_Gen()
+    {
+        timerGen += Time.deltaTime;
+        if (timerGen >= timeSpaceGen)
+        {
+
+            Gen_EMP();
+            timeSpaceGen = Random.Range(15, 20);
+            timerGen = 0;
+        }
+
+    }
+
+    public void KillAll_BySkinEMP()
+    {
+        amin.enabled = false;
+        gravityEMPs = true;
+    }
+
+    public void Gen_EMP()
+    {
+        amin.enabled = true;
+        gravityEMPs = false;
+        _EMPs.SetActive(true);
+        stopGen = true;
+
+        Rada.countEnemy++;
+
+    }
+
+    public void StopGen()
+    {
+        _EMPs.SetActive(false);
+        amin.enabled = false;
+        stopGen = false;
+    }
+}
