@@ -64,6 +64,7 @@ public class Nuclear_Missile : MonoBehaviour
             Move();
         }
         Die();
+        LevelUp();
 
 
 

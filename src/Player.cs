@@ -127,6 +127,7 @@ public class Player : MonoBehaviour
 
         
         StartCoroutine(SetUpPositionPlayer());
+        StartCoroutine(SetDownRotionPlayer());
         StartCoroutine(PlayerDie());
 
         if (isStopGame == false)

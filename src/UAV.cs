@@ -79,6 +79,7 @@ public class UAV : MonoBehaviour {
 			gameObject.SetActive (false);
 			this.transform.position = posFirst;
 			enemys.Clear ();
+			currentHittingEnemy = 0;
 			checkStopUAV = false;
 			Invoke ("PanelSetAtive", 1f);
 		}
@@ -100,12 +101,14 @@ public class UAV : MonoBehaviour {
 	}
 
 	void UAV_Hit() {
+		if (currentHittingEnemy >= enemys.Count)
+			return;
 		if (enemys [currentHittingEnemy].activeSelf) {
 			shootEfect.SetActive (true);
 			timerShoot += Time.deltaTime;
 			if (timerShoot >= timeRate) {
 				poolManager.GetObjPool (posShoot.position, gun.transform.localRotation, forceBullet , posShoot , enemys[currentHittingEnemy].transform);
-				timer = 0;
+				timerShoot = 0;
 			}
 		} else {
 			currentHittingEnemy++;

@@ -13,6 +13,13 @@ public class UI_Home : MonoBehaviour {
 	public GameObject Im_Sound_Off;
 	public AudioSource musicBackGrornd;
 
+	void Start(){
+		sound = PlayerPrefs.GetInt ("IsSound");
+		Sound_Manager.isPlaySound = sound == 0;
+		Im_Sound_On.SetActive (sound == 0);
+		Im_Sound_Off.SetActive (sound == 1);
+	}
+
 	void Update(){
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Exit.SetActive (true);
@@ -36,7 +43,7 @@ public class UI_Home : MonoBehaviour {
 	}
 
 	public void ControllerSound(){
-		// sound starts at 0 here and is not read from IsSound, so the first press turns sound off.
+		// sound holds the saved IsSound, read in Start; each press flips it.
 		if (sound == 1) {
 			sound = 0;
 			Sound_Manager.isPlaySound = true;

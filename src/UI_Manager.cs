@@ -156,6 +156,7 @@ public class UI_Manager : MonoBehaviour {
 	public void Button_Skin_UAV() {
 		player.useSkin = true;
 		player.myMoney -= 5000;
+		player.moneyCurrent_Real -= 5000;
 		skillPlayer.useSkill_UAV_ControllerUI = true;
 	}
 
@@ -189,7 +190,7 @@ public class UI_Manager : MonoBehaviour {
 	}
 
 	void PlayerInformation_Interface() {
-		value_PlayerHealth.fillAmount = Mathf.Lerp (value_PlayerHealth.fillAmount, (player.healthPlayer / 100), 4 * Time.deltaTime);
+		value_PlayerHealth.fillAmount = Mathf.Lerp (value_PlayerHealth.fillAmount, (player.healthPlayer / 100f), 4 * Time.deltaTime);
 		value_PlayerMana.fillAmount = Mathf.Lerp (value_PlayerMana.fillAmount, (manaSkin.current_Mana / 100), 4 * Time.deltaTime);
 
 	}
