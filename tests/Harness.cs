@@ -28,18 +28,31 @@ public abstract class GameTest : IDisposable
             Commands.Execute(line);
     }
 
-    // GamePlay after the loading screen, with the tutorial already seen unless asked for.
-    protected static void Play(bool tutorial = false)
+    // GamePlay after the loading screen, with the tutorial already seen unless asked for; long
+    // runs give the player more health than the enemies on the way can take.
+    protected static void Play(bool tutorial = false, int health = 100)
     {
         if (!tutorial)
             PlayerPrefs.SetInt("FirstTime", 1);
         Run("call UI_Home PlayGame", "frames 3");
         Assert.Equal("GamePlay", Host.Scene);
+        Find<Player>().healthPlayer = health;
     }
 
     protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
     protected static GameObject Named(string name) => GameObject.Find(name);
+
+    // An enemy from a container, shown where a spawn point at (x, y) would show it.
+    protected static GameObject Spawn(string container, float x, float y)
+    {
+        var contain = Named(container).GetComponent<EnemyContain>();
+        var enemy = (GameObject)contain.StackEnemy.Peek();
+        var spot = new GameObject("Spot");
+        spot.transform.position = new Vector3(x, y, 0);
+        contain.GenEnemy(spot.transform);
+        return enemy;
+    }
 
     protected static void NoErrors() => Assert.Empty(Host.Errors);
 }
