@@ -138,6 +138,8 @@ public class SkillTests : GameTest
     {
         PlayerPrefs.SetInt("My_Money", 12000);
         Play(health: 10000);
+        foreach (string spawner in new[] { "CheckZenEnemy", "ControllerEnemyPlane_Chopper", "ControllerEnemyPlane_Jet" })
+            Named(spawner).SetActive(false);
         var player = Find<Player>();
         var skill = Find<SkillPlayer>();
         var ui = Find<UI_Manager>();
@@ -145,8 +147,8 @@ public class SkillTests : GameTest
         Vector3 start = uav.transform.position;
         for (int use = 1; use <= 2; use++)
         {
-            // A tank that passes under the UAV's stop without meeting the player: the first
-            // dies during the attack, the second reaches the UAV as the attack ends.
+            // The only enemy is a tank that passes under the UAV's stop without meeting the
+            // player: the first dies during the attack, the second reaches the UAV as it ends.
             var tank = Spawn("EnemyTankSimple", use == 1 ? 12 : 20, 0);
             int shown = player.myMoney, real = player.moneyCurrent_Real;
             Run("call UI_Manager Button_Skin_UAV", "frames 1");
