@@ -43,6 +43,14 @@ public abstract class GameTest : IDisposable
 
     protected static GameObject Named(string name) => GameObject.Find(name);
 
+    // Stops the enemies that come by themselves (ground spawns, planes, drones), for a test
+    // whose only enemies are those it brings.
+    protected static void Alone()
+    {
+        foreach (string spawner in new[] { "CheckZenEnemy", "ControllerEnemyPlane_Chopper", "ControllerEnemyPlane_Jet", "EnemyEMP" })
+            Named(spawner).SetActive(false);
+    }
+
     // An enemy from a container, shown where a spawn point at (x, y) would show it.
     protected static GameObject Spawn(string container, float x, float y)
     {

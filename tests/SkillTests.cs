@@ -138,8 +138,7 @@ public class SkillTests : GameTest
     {
         PlayerPrefs.SetInt("My_Money", 12000);
         Play(health: 10000);
-        foreach (string spawner in new[] { "CheckZenEnemy", "ControllerEnemyPlane_Chopper", "ControllerEnemyPlane_Jet" })
-            Named(spawner).SetActive(false);
+        Alone();
         var player = Find<Player>();
         var skill = Find<SkillPlayer>();
         var ui = Find<UI_Manager>();
