@@ -18,8 +18,8 @@ public class SkillTests : GameTest
         var ui = Find<UI_Manager>();
         Run("frames 1");
         Assert.Equal("100 E", ui.manaPlayerText.text);
-        Run("call UI_Manager Button_Skin_Laze", "frames 100");
-        Assert.Equal(70.2f, mana.current_Mana, 2);
+        Run("call UI_Manager Button_Skin_EMP", "frames 100");
+        Assert.Equal(80.2f, mana.current_Mana, 2);
         for (int kill = 1; kill <= 3; kill++)
         {
             var mine = Spawn("EnemyBoom", 0, -4);
@@ -28,8 +28,28 @@ public class SkillTests : GameTest
             Assert.Equal("COMBO + " + kill, ui.textPefect.GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal("+ " + (2 * kill - 1) + " E", ui.upManaSkin_InterFace.text);
         }
-        Assert.Equal(70.2f + 1 + 3 + 5, mana.current_Mana, 1);
+        Assert.Equal(80.2f + 1 + 3 + 5, mana.current_Mana, 1);
         Assert.Equal(3, mana.pefectSoccerMax);
+        NoErrors();
+    }
+
+    [Fact]
+    public void AStreakEndsFiveSecondsAfterItsLastPerfect()
+    {
+        Play();
+        Alone();
+        var mana = Find<Mana_Skin>();
+        Run("call UI_Manager Button_Skin_EMP", "call UI_Manager Button_Skin_EMP", "frames 1");
+        int[] waits = { 0, 240, 260 }, gains = { 1, 3, 1 };
+        for (int kill = 0; kill < 3; kill++)
+        {
+            Run("frames " + waits[kill]);
+            float before = mana.current_Mana;
+            ShootAt(Spawn("EnemyBoom", 0, -4));
+            Run("frames 1");
+            Assert.Equal(before + gains[kill], mana.current_Mana, 1);
+        }
+        Assert.Equal(2, mana.pefectSoccerMax);
         NoErrors();
     }
 
