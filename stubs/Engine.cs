@@ -10,7 +10,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, A, Escape }
+    public enum KeyCode { A, Escape }
 
     public static class Time
     {
@@ -187,7 +187,7 @@ namespace UnityEngine
             foreach (Routine r in routines.ToArray())
                 if (!r.done && r.frame < frame && r.wake <= now + 1e-6) Resume(r);
             routines.RemoveAll(r => r.done);
-            foreach (Object o in destroys.ToArray()) Remove(o);
+            foreach (Object o in destroys.ToArray()) if (o is GameObject go) Remove(go);
             destroys.Clear();
             if (loadName != null && frame >= loadFrame)
             {
@@ -220,21 +220,14 @@ namespace UnityEngine
                 if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, message);
         }
 
-        static void Remove(Object o)
+        // The scripts destroy whole objects only: the object and its children go.
+        static void Remove(GameObject go)
         {
-            if (o is GameObject go)
-            {
-                foreach (Transform child in go.transform.children.ToArray()) Remove(child.gameObject);
-                go.transform.parent = null;
-                go.destroyed = true;
-                foreach (Component c in go.components) c.destroyed = true;
-                objects.Remove(go);
-            }
-            else if (o is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
+            foreach (Transform child in go.transform.children.ToArray()) Remove(child.gameObject);
+            go.transform.parent = null;
+            go.destroyed = true;
+            foreach (Component c in go.components) c.destroyed = true;
+            objects.Remove(go);
             StopRoutines();
         }
 
@@ -262,7 +255,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Wake(MonoBehaviour mb)
+        static void Wake(MonoBehaviour mb)
         {
             if (!mb.awoken)
             {

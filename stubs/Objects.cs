@@ -77,7 +77,6 @@ namespace UnityEngine
         {
             var c = new T { gameObject = this };
             components.Add(c);
-            if (c is MonoBehaviour mb && activeInHierarchy && !Host.loading && transform != null) Host.Wake(mb);
             return c;
         }
 
