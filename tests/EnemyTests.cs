@@ -7,12 +7,6 @@ public class EnemyTests : GameTest
 {
     static EnemyContain Container(string name) => Named(name).GetComponent<EnemyContain>();
 
-    static void ShootAt(GameObject enemy)
-    {
-        var player = Find<Player>();
-        player.GetComponent<PoolManager>().GetObjPool(enemy.transform.position, Quaternion.identity, 0, player.posShoot, player.posShoot);
-    }
-
     [Fact]
     public void SpawnPointsShowEnemiesThatMoveShootDieAndPayOnceThenGoBackToTheirStack()
     {

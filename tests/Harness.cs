@@ -62,5 +62,12 @@ public abstract class GameTest : IDisposable
         return enemy;
     }
 
+    // A player bullet dropped onto an enemy, from the player's own pool.
+    protected static void ShootAt(GameObject enemy)
+    {
+        var player = Find<Player>();
+        player.GetComponent<PoolManager>().GetObjPool(enemy.transform.position, Quaternion.identity, 0, player.posShoot, player.posShoot);
+    }
+
     protected static void NoErrors() => Assert.Empty(Host.Errors);
 }

@@ -4,12 +4,6 @@ using Xunit;
 // Jobs 11-16: mana and combo, shield, laser, kill all, EMP, UAV.
 public class SkillTests : GameTest
 {
-    static void ShootAt(GameObject enemy)
-    {
-        var player = Find<Player>();
-        player.GetComponent<PoolManager>().GetObjPool(enemy.transform.position, Quaternion.identity, 0, player.posShoot, player.posShoot);
-    }
-
     [Fact]
     public void ManaRefillsAndPerfectKillsBuildACombo()
     {
