@@ -9,10 +9,15 @@ using Object = UnityEngine.Object;
 // Typed commands (JOBS.md): frames N, mouse down|up, key NAME, call TYPE METHOD, show, quit.
 public static class Commands
 {
-    public static void Start()
+    // A launch on a width x height screen, with the saved values kept in prefsFile when one is named.
+    public static void Start(int width = 1280, int height = 800, string prefsFile = null)
     {
         ResetStatics();
         Host.Reset();
+        Screen.width = width;
+        Screen.height = height;
+        if (prefsFile != null)
+            PlayerPrefs.UseFile(prefsFile);
         Host.AddScene("Home", Scenes.Home);
         Host.AddScene("GamePlay", Scenes.GamePlay);
         Host.Load("Home");
@@ -85,6 +90,7 @@ public static class Commands
     static void Show()
     {
         Console.WriteLine("scene: " + Host.Scene);
+        Console.WriteLine("camera " + Camera.main.name + ": " + F(Camera.main.orthographicSize));
         foreach (Text t in Object.FindObjectsOfType<Text>())
             Console.WriteLine("text " + t.name + ": " + t.text);
         foreach (Image i in Object.FindObjectsOfType<Image>())

@@ -6,6 +6,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Reflection;
 
 namespace UnityEngine
@@ -59,9 +61,33 @@ namespace UnityEngine
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public static int GetInt(string key) => values.TryGetValue(key, out object v) && v is int i ? i : 0;
         public static float GetFloat(string key) => values.TryGetValue(key, out object v) && v is float f ? f : 0;
-        public static void SetInt(string key, int value) => values[key] = value;
-        public static void SetFloat(string key, float value) => values[key] = value;
+        public static void SetInt(string key, int value) => Set(key, value);
+        public static void SetFloat(string key, float value) => Set(key, value);
         public static void DeleteAll() => values.Clear();
+
+        // The host may keep them in a file, one "key kind value" a line: read here, written on each Set.
+        static string file;
+
+        public static void UseFile(string path)
+        {
+            file = path;
+            if (!File.Exists(path)) return;
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] w = line.Split(' ');
+                values[w[0]] = w[1] == "int" ? int.Parse(w[2], CultureInfo.InvariantCulture) : (object)float.Parse(w[2], CultureInfo.InvariantCulture);
+            }
+        }
+
+        static void Set(string key, object value)
+        {
+            values[key] = value;
+            if (file == null) return;
+            var lines = new List<string>();
+            foreach (KeyValuePair<string, object> kv in values)
+                lines.Add(kv.Key + (kv.Value is int ? " int " : " float ") + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
+            File.WriteAllLines(file, lines);
+        }
     }
 
     public static class Debug
