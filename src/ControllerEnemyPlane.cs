@@ -59,7 +59,7 @@ public class ControllerEnemyPlane : MonoBehaviour
     }
     protected virtual void Controller_Gen()
     {
-        timerGen += 0.02f;
+        timerGen += Time.deltaTime;
         if (timerGen >= timeSpaceGen)
         {
             Gen_Enemy();

@@ -41,7 +41,8 @@ public class EnemyData : MonoBehaviour {
     // Use this for initialization
     protected virtual void Start () {
         _enemys = GetComponentInParent<EnemyContain>();
-        // healthMax keeps the starting inspector health, and each death restores health to it.
+        // healthMax keeps the full health, the inspector's until a level-up sets the level's, and
+        // each death restores health to it.
         healthMax = health;
         bodyEnemy = GetComponent<SpriteRenderer>();
         currentLevel = Map_Controller._CurrentLevel;
@@ -96,6 +97,7 @@ public class EnemyData : MonoBehaviour {
     protected virtual void EnemyLevelUp(int healthNextLevel)
     {
         health = healthNextLevel;
+        healthMax = healthNextLevel;
     }
 
     //enemy down health for conllider laze

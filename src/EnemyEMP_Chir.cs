@@ -50,6 +50,10 @@ public class EnemyEMP_Chir : MonoBehaviour
             health = 0;
             checkGravity = false;
         }
+        else if (!EnemyEMP.gravityEMPs)
+        {
+            checkGravity = true;
+        }
 
         if (isUpMoney)
         {
@@ -95,7 +99,10 @@ public class EnemyEMP_Chir : MonoBehaviour
                 dieEfect.SetActive(true);
                 bodyEnemy.enabled = false;
                 box.enabled = false;
-                Invoke("Restart", timerMaxSetAtive);
+                if (!IsInvoking("Restart"))
+                {
+                    Invoke("Restart", timerMaxSetAtive);
+                }
             }
         }
     }
@@ -108,7 +115,8 @@ public class EnemyEMP_Chir : MonoBehaviour
         timer = 0;
         health = healthMax;
         bodyEnemy.enabled = true;
-        checkGravity = true;
+        checkGravity = !EnemyEMP.gravityEMPs;
+        transform.position = posFirst;
         timerMaxSetAtive = 1.5f;
         timeEfect_Start = 1f;
 

@@ -58,7 +58,7 @@ public class Mana_Skin : MonoBehaviour {
 			isPefect = false;
 		}
 		if (timeSpacePefect > 0)
-			timeSpacePefect -= 0.02f;
+			timeSpacePefect -= Time.deltaTime;
 		if (timeSpacePefect <= 0) {
 			pefectSoccer = 0;
 			delta_PefectSoccer = 1f;

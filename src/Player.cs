@@ -132,7 +132,8 @@ public class Player : MonoBehaviour
 
         if (isStopGame == false)
         {
-            distanceLong_Player += 0.05f;
+            // 2.5 m a second: 0.05 a frame at 50 frames a second.
+            distanceLong_Player += 2.5f * Time.deltaTime;
         }
         if (healthPlayer <= 0)
         {

@@ -12,6 +12,7 @@ public class Tutariall_Game : MonoBehaviour {
 
 	public GameObject panel_TutShoot;
 	bool isTut_Shoot;
+	bool isMouseUp;
 
 	[HideInInspector]
 	public bool keepTut;
@@ -79,12 +80,22 @@ public class Tutariall_Game : MonoBehaviour {
 				KeepPlaying ();
 			}
 		}
+		isMouseUp = false;
+	}
+
+	// Input is read per rendered frame, so Update keeps a release for the next physics step, for
+	// frames that run none.
+	void Update(){
+		if (Input.GetMouseButtonUp (0)) {
+			isMouseUp = true;
+		}
 	}
 
 	void Tut_Shoot(){
 		panel_TutShoot.SetActive (true);
-		// Only a release of the primary mouse button ends this step.
-		if (Input.GetMouseButtonUp (0)) {
+		// Only a release of the primary mouse button, this frame or one since the last step, ends
+		// this step.
+		if (Input.GetMouseButtonUp (0) || isMouseUp) {
 			panel_TutShoot.SetActive (false);
 			Timer = 0;
 			isTut_Shield = true;

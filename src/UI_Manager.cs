@@ -273,7 +273,9 @@ public class UI_Manager : MonoBehaviour {
 			if (manaSkin.current_Mana < 100) {
 				upManaSkin_InterFace.text = "+ " + manaSkin.pefectSocerUp_Interface.ToString () + " E";
 			}
-			Invoke ("PefectStop", .8f);
+			if (!IsInvoking ("PefectStop")) {
+				Invoke ("PefectStop", .8f);
+			}
 		}
 	}
 

@@ -150,6 +150,8 @@ namespace UnityEngine
         public void StartCoroutine(string methodName) => Host.StartRoutine(this, (IEnumerator)Host.Send(this, methodName));
 
         public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Pending { owner = this, method = methodName, due = Host.now + time });
+
+        public bool IsInvoking(string methodName) => Host.invokes.Exists(p => p.owner == this && p.method == methodName);
     }
 
     public class Transform : Component

@@ -80,10 +80,19 @@ public class RuleTests : GameTest
         Touch(tower.transform.position, "BulletPlayer");
         Run("frames 1");
         Assert.Equal(2, tower.health);
+        tower.healthInLevel[0] = 5;
         Map_Controller._LeveUpEnemy = true;
         Run("frames 2");
-        Assert.Equal(tower.healthInLevel[0], tower.health);
+        Assert.Equal(5, tower.health);
         Assert.Equal(2, tower.GetComponentInParent<EnemyContain>().countChir_Uped_Level);
+
+        // Mend: a kill by touch takes the level's health too, and a death restores it.
+        Touch(tower.transform.position, "Laze");
+        Run("frames 1");
+        Assert.Equal(0, tower.health);
+        Run("frames 55");
+        Assert.False(tower.gameObject.activeSelf);
+        Assert.Equal(5, tower.health);
         NoErrors();
     }
 

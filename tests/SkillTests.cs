@@ -134,6 +134,8 @@ public class SkillTests : GameTest
         var drones = Find<EnemyEMP>()._EMPs;
         Run("frames 150");
         Assert.True(drones.activeSelf);
+        var drone = drones.GetComponentsInChildren<EnemyEMP_Chir>()[2];
+        Vector3 start = drone.transform.position;
         int money = player.moneyCurrent_Real;
         Run("call UI_Manager Button_Skin_EMP", "frames 2");
         Assert.Equal("-20", ui.manaSkinDown_Interface.text);
@@ -142,6 +144,18 @@ public class SkillTests : GameTest
         Assert.False(Find<SkillPlayer>().EMP.activeSelf);
         Assert.Equal(money + 3 * 10, player.moneyCurrent_Real);
         Assert.All(drones.GetComponentsInChildren<EnemyEMP_Chir>(), d => Assert.False(d.GetComponent<SpriteRenderer>().enabled));
+
+        // Mends: a dropped drone comes back once, where it started, and the EMP flag still set
+        // does not drop it again; a drone killed after that stays dead.
+        Run("frames 70");
+        Assert.Equal(start, drone.transform.position);
+        Run("frames 3");
+        Assert.Equal(1, drone.health);
+        Assert.Equal(money + 3 * 10, player.moneyCurrent_Real);
+        ShootAt(drone.gameObject);
+        Run("frames 5");
+        Assert.True(drone.health <= 0);
+        Assert.False(drone.GetComponent<SpriteRenderer>().enabled);
         NoErrors();
     }
 

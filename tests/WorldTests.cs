@@ -49,6 +49,20 @@ public class WorldTests : GameTest
         NoErrors();
     }
 
+    // Mend: a release in a frame that runs no physics step, here while paused, ends the shoot
+    // step at the next one.
+    [Fact]
+    public void TheShootStepTakesAReleaseFromAFrameWithoutAPhysicsStep()
+    {
+        Play(tutorial: true);
+        var panel = Find<Tutariall_Game>().panel_TutShoot;
+        Run("frames 52", "mouse down", "frames 5");
+        Assert.True(panel.activeSelf);
+        Run("call UI_Manager PauseGame", "mouse up", "frames 1", "call UI_Manager RemuseGame", "frames 1");
+        Assert.False(panel.activeSelf);
+        NoErrors();
+    }
+
     // Mend: a CheckDown trigger starts the coroutine that tilts the player.
     [Fact]
     public void CheckDownTiltsThePlayerAndCheckUpEasesItBackToItsStartX()
