@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
-// Typed commands (JOBS.md): frames N, mouse down|up, key NAME, call TYPE METHOD, show, quit.
+// Typed commands: frames N, mouse down|up, key NAME, call TYPE METHOD, show, quit.
 public static class Commands
 {
     // A launch on a width x height screen, with the saved values kept in prefsFile when one is named.

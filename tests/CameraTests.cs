@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 24: ScaleCamera fits the 1280x800 layout to the screen's width.
+// ScaleCamera fits the 1280x800 layout to the screen's width.
 public class CameraTests : GameTest
 {
     [Theory]

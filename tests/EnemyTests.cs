@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 18-22: ground enemies, planes, the nuclear missile, EMP drones and the radar.
+// Ground enemies, planes, the nuclear missile, EMP drones and the radar.
 public class EnemyTests : GameTest
 {
     static EnemyContain Container(string name) => Named(name).GetComponent<EnemyContain>();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-3: the Home scene.
+// The Home scene.
 public class HomeTests : GameTest
 {
     [Fact]

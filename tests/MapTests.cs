@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 17: the endless map, and the rules of its stages.
+// The endless map, and the rules of its stages.
 public class MapTests : GameTest
 {
     // The map pieces in the order they are shown, each with its x then.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 4-10: aiming and shooting, bullets, distance, damage and game over, pause, restart, quit.
+// Aiming and shooting, bullets, distance, damage and game over, pause, restart, quit.
 public class PlayerTests : GameTest
 {
     static Bullet BulletOf(GameObject pooled) => pooled.GetComponentInChildren<Bullet>();

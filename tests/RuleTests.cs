@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on: damage by tag and source, level-up health, shots by kind, returns.
+// The rules the game rests on: damage by tag and source, level-up health, shots by kind, returns.
 public class RuleTests : GameTest
 {
     static GameObject Touch(Vector3 at, string tag, bool trigger = true)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-16: mana and combo, shield, laser, kill all, EMP, UAV.
+// Mana and combo, shield, laser, kill all, EMP, UAV.
 public class SkillTests : GameTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 23, 25 and 26: the tutorial, the player on slopes, and the effects.
+// The tutorial, the player on slopes, and the effects.
 public class WorldTests : GameTest
 {
     static void Step(GameObject panel, string command)
