@@ -56,7 +56,7 @@ public class EnemyChoper : MonoBehaviour
         playerScript = player.GetComponent<Player>();
         controllerEnemyPlane = GetComponentInParent<ControllerEnemyPlane>();
         mana_Skin = FindObjectOfType<Mana_Skin>();
-        moveAudi = GetComponentInParent<ControllerEnemyPlane>().moveAudi; ;
+        moveAudi = GetComponentInParent<ControllerEnemyPlane>().moveAudi;
 
         box2D = GetComponent<BoxCollider2D>();
     }
