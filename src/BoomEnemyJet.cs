@@ -12,7 +12,7 @@ public class BoomEnemyJet : MonoBehaviour {
     public AudioSource boomAudi;
     Player playerScript;
 
-    float timer1;
+    float timerDie;
 
     void Start () {
         health = 1;
@@ -72,7 +72,7 @@ public class BoomEnemyJet : MonoBehaviour {
     {
         if (health <= 0)
         {
-            timer1 += Time.deltaTime;
+            timerDie += Time.deltaTime;
 
             health = 0;
             die_Efect.transform.position = posBoom;
@@ -85,12 +85,12 @@ public class BoomEnemyJet : MonoBehaviour {
 
             }
 
-            if (timer1 >= 0.5f)
+            if (timerDie >= 0.5f)
             {
                 box2D.enabled = true;
                 die_Efect.SetActive(false);
                 bodyBoom.enabled = true;
-                timer1 = 0;
+                timerDie = 0;
                 health = healthMax;
                 Invoke("StopSoundBoom", 3f);
 

@@ -44,11 +44,11 @@ public class EnemyChoper : MonoBehaviour
     {
         posShootDir = player;
         poolManager = GetComponent<PoolManager>();
-        IntsBassic();
+        InitBasic();
 
     }
 
-    protected virtual void IntsBassic()
+    protected virtual void InitBasic()
     {
         healthMax = health;
         bodyEnemy = GetComponent<SpriteRenderer>();
@@ -77,7 +77,7 @@ public class EnemyChoper : MonoBehaviour
             {
                 shootAudi.Stop();
             }
-            Animation_ChopperIdel();
+            Animation_ChopperIdle();
         }
 
 
@@ -112,7 +112,7 @@ public class EnemyChoper : MonoBehaviour
         transform.Translate(Vector3.left * speed * Time.deltaTime);
     }
 
-    void Animation_ChopperIdel()
+    void Animation_ChopperIdle()
     {
         timeAnimation_Stay += Time.deltaTime;
         if (timeAnimation_Stay < 0.5f)

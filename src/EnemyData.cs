@@ -34,7 +34,7 @@ public class EnemyData : MonoBehaviour {
     protected bool keepUpMoney = true;
     public AudioSource dieAudi;
     protected Vector3 posFirst;
-    protected float timeSapceShoot;
+    protected float timeSpaceShoot;
     protected bool efectboomMove;
     protected Vector3 posEfect;
     protected int moneyIncree;
@@ -137,7 +137,7 @@ public class EnemyData : MonoBehaviour {
                 Invoke("SoundEnemyDieStop", 1);
             }
             yield return new WaitForSeconds(1);
-            timeSapceShoot = 0;
+            timeSpaceShoot = 0;
             die_Efect.SetActive(false);
             health = healthMax;
             //add enemy stack in stack

@@ -3,7 +3,7 @@ using UnityEngine;
 public class EnemyEMP : MonoBehaviour
 {
 
-    Animator amin;
+    Animator anim;
     public GameObject _EMPs;
     float timeSpaceGen;
     float timerGen;
@@ -14,8 +14,8 @@ public class EnemyEMP : MonoBehaviour
     void Start()
     {
 
-        amin = GetComponent<Animator>();
-        amin.enabled = false;
+        anim = GetComponent<Animator>();
+        anim.enabled = false;
         timeSpaceGen = Random.Range(3, 4);
 
     }
@@ -53,13 +53,13 @@ public class EnemyEMP : MonoBehaviour
 
     public void KillAll_BySkinEMP()
     {
-        amin.enabled = false;
+        anim.enabled = false;
         gravityEMPs = true;
     }
 
     public void Gen_EMP()
     {
-        amin.enabled = true;
+        anim.enabled = true;
         gravityEMPs = false;
         _EMPs.SetActive(true);
         stopGen = true;
@@ -71,7 +71,7 @@ public class EnemyEMP : MonoBehaviour
     public void StopGen()
     {
         _EMPs.SetActive(false);
-        amin.enabled = false;
+        anim.enabled = false;
         stopGen = false;
     }
 }

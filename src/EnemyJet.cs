@@ -4,13 +4,13 @@ public class EnemyJet : EnemyChoper
 {
     public GameObject boom;
 
-    float timer1;
+    float timerDie;
 
     [HideInInspector]
     public bool attack = true;
     void Awake()
     {
-        IntsBassic();
+        InitBasic();
         transform.position = spamE.transform.position;
         boom.transform.position = new Vector2(player.transform.position.x, posShoot.transform.position.y);
         enemyDie = false;
@@ -53,9 +53,9 @@ public class EnemyJet : EnemyChoper
 
     }
 
-    protected override void IntsBassic()
+    protected override void InitBasic()
     {
-        base.IntsBassic();
+        base.InitBasic();
     }
 
     protected override void Move()
@@ -83,7 +83,7 @@ public class EnemyJet : EnemyChoper
     {
         if (health <= 0)
         {
-            timer1 += Time.deltaTime;
+            timerDie += Time.deltaTime;
 
             health = 0;
             die_Efect.SetActive(true);
@@ -110,14 +110,14 @@ public class EnemyJet : EnemyChoper
                 dieAudi.enabled = true;
             }
 
-            if (timer1 >= 1.5f)
+            if (timerDie >= 1.5f)
             {
                 enemyDie = false;
                 transform.position = spamE.position;
                 die_Efect.SetActive(false);
                 health = healthMax;
                 bodyEnemy.enabled = true;
-                timer1 = 0;
+                timerDie = 0;
                 keepUpMoney = true;
 
 

@@ -72,11 +72,11 @@ public class EnemyTank : EnemyData
         {
             return;
         }
-        timeSapceShoot += Time.deltaTime;
+        timeSpaceShoot += Time.deltaTime;
 
-        if (timeSapceShoot >= timeSpaceAttack)
+        if (timeSpaceShoot >= timeSpaceAttack)
         {
-            timeSapceShoot = 0;
+            timeSpaceShoot = 0;
             StartCoroutine(Shoot());
         }
     }

@@ -49,7 +49,7 @@ public class Map_Controller : MonoBehaviour {
 	/// Starts at 1 and grows per placement; at 15 Update raises _LeveUpEnemy and resets it, so this
 	/// happens every 14 placements.
 	/// </summary>
-	private int currenMapPass = 1;
+	private int currentMapPass = 1;
 	public GameObject[] backGroundsMap;
 	public GameObject posZenBackGround;
 	public static int indexMediateMap;
@@ -113,9 +113,9 @@ public class Map_Controller : MonoBehaviour {
 			EnemyContain.enemyAppear = true;
 			zenMap = false;
 		}
-		if (currenMapPass % 15 == 0) {
+		if (currentMapPass % 15 == 0) {
 			_LeveUpEnemy = true;
-			currenMapPass = 1;
+			currentMapPass = 1;
 		}
 	}
 	#endregion
@@ -178,7 +178,7 @@ public class Map_Controller : MonoBehaviour {
 		// While a bridge is being laid, the request is dropped; Update still clears zenMap.
 		if (levelUp)
 			return;
-		currenMapPass++;
+		currentMapPass++;
 		EnemyData.enemyAppear = true;
 		SpamController.randomSpam = true;
 		// Only x moves; each segment keeps its own height and depth.

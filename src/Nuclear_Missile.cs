@@ -24,7 +24,7 @@ public class Nuclear_Missile : MonoBehaviour
     protected Mana_Skin mana_Skin;
 
     AudioSource boomAudi;
-    float timer1;
+    float timerDie;
 
 
     bool moveUp = true;
@@ -105,7 +105,7 @@ public class Nuclear_Missile : MonoBehaviour
     {
         if (health <= 0)
         {
-            timer1 += Time.deltaTime;
+            timerDie += Time.deltaTime;
 
             health = 0;
             die_Efect.SetActive(true);
@@ -127,7 +127,7 @@ public class Nuclear_Missile : MonoBehaviour
 
             }
 
-            if (timer1 >= 0.5f)
+            if (timerDie >= 0.5f)
             {
                 transform.localScale = new Vector3(0.7f, -0.7f, 0);
                 moveUp = true;
@@ -139,7 +139,7 @@ public class Nuclear_Missile : MonoBehaviour
                 bodyEnemy.sortingOrder = 2;
                 box.enabled = false;
                 Invoke("StopBoomSound", 2f);
-                timer1 = 0;
+                timerDie = 0;
 
                 keepUpMoney = true;
 

@@ -80,7 +80,7 @@ public class Player : MonoBehaviour
     // Inteface
     private UI_Manager uI_Manager;
 
-    private int firtsTimePlay;
+    private int firstTimePlay;
 
     private void Awake()
     {
@@ -127,7 +127,7 @@ public class Player : MonoBehaviour
 
         
         StartCoroutine(SetUpPositionPlayer());
-        StartCoroutine(SetDownRotionPlayer());
+        StartCoroutine(SetDownRotationPlayer());
         StartCoroutine(PlayerDie());
 
         if (isStopGame == false)
@@ -245,7 +245,7 @@ public class Player : MonoBehaviour
             yield return null;
         }
     }
-    IEnumerator SetDownRotionPlayer()
+    IEnumerator SetDownRotationPlayer()
     {
         _DirRay.origin = new Vector2(transform.position.x, transform.position.y - 1);
         _DirRay.direction = new Vector2(1, 0);
@@ -326,7 +326,7 @@ public class Player : MonoBehaviour
     }
     public void Tutuariall_Controller()
     {
-        firtsTimePlay = PlayerPrefs.GetInt("FirstTimePlay");
+        firstTimePlay = PlayerPrefs.GetInt("FirstTimePlay");
     }
     public void NewBest_Distance()
     {
