@@ -54,7 +54,7 @@ public class ControllerEnemyPlane : MonoBehaviour
 
         if (Sound_Manager.isPlaySound)
         {
-            Sound_Manager.intance.PlaySingle(moveAudi, 1.3f, 0.5f);
+            Sound_Manager.instance.PlaySingle(moveAudi, 1.3f, 0.5f);
         }
     }
     protected virtual void Controller_Gen()

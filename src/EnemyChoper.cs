@@ -145,7 +145,7 @@ public class EnemyChoper : MonoBehaviour
 
             if (Sound_Manager.isPlaySound && !playerScript.isStopGame)
             {
-                Sound_Manager.intance.PlaySingle(shootAudi, 1.75f, 0.8f);
+                Sound_Manager.instance.PlaySingle(shootAudi, 1.75f, 0.8f);
             }
             playSound = true;
         }

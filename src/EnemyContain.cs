@@ -27,7 +27,7 @@ public class EnemyContain : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-        if(Map_Controller._LeveUpEnemy)
+        if(Map_Controller._LevelUpEnemy)
         {
             levelUp = true;
         }

@@ -38,7 +38,7 @@ public class Map_Controller : MonoBehaviour {
 	private int mapBig = 3;
 	[HideInInspector]
 	public bool levelUp;
-	public static bool _LeveUpEnemy;
+	public static bool _LevelUpEnemy;
 	public static int _CurrentLevel = 1;
 	public GameObject[] groundFirst;
 	private int indexGroundFirst;
@@ -46,7 +46,7 @@ public class Map_Controller : MonoBehaviour {
 	private GameObject mapRemember;
 	private bool isMapFirst;
 	/// <summary>
-	/// Starts at 1 and grows per placement; at 15 Update raises _LeveUpEnemy and resets it, so this
+	/// Starts at 1 and grows per placement; at 15 Update raises _LevelUpEnemy and resets it, so this
 	/// happens every 14 placements.
 	/// </summary>
 	private int currentMapPass = 1;
@@ -114,7 +114,7 @@ public class Map_Controller : MonoBehaviour {
 			zenMap = false;
 		}
 		if (currentMapPass % 15 == 0) {
-			_LeveUpEnemy = true;
+			_LevelUpEnemy = true;
 			currentMapPass = 1;
 		}
 	}
@@ -184,7 +184,7 @@ public class Map_Controller : MonoBehaviour {
 		// Only x moves; each segment keeps its own height and depth.
 		maps [indexCurrentMap].transform.position = new Vector3 (posZenMap.position.x, maps [indexCurrentMap].transform.position.y, maps [indexCurrentMap].transform.position.z);
 		maps [indexCurrentMap].SetActive (true);
-		_LeveUpEnemy = false;
+		_LevelUpEnemy = false;
 		ZenBackGround ();
 		if (indexCurrentMap < endIndexMap)
 			indexCurrentMap++;

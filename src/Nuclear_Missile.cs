@@ -196,7 +196,7 @@ public class Nuclear_Missile : MonoBehaviour
 
     void LevelUp()
     {
-        if (Map_Controller._LeveUpEnemy && levelup)
+        if (Map_Controller._LevelUpEnemy && levelup)
         {
             gameObject.tag = "BulletEnemy_D90";
             levelup = false;

@@ -1,18 +1,18 @@
 /*
- * Keeps one instance in intance, destroying later duplicates, and holds the static isPlaySound
- * flag that UI_Home toggles.
+ * Keeps one instance in the static instance field, destroying later duplicates, and holds the
+ * static isPlaySound flag that UI_Home toggles.
  */
 using UnityEngine;
 
 public class Sound_Manager : MonoBehaviour {
 	public static bool isPlaySound;
 
-	public static Sound_Manager intance = null;
+	public static Sound_Manager instance = null;
 	// Use this for initialization
 	void Awake () {
-		if (intance == null) {
-			intance = this;
-		} else if (intance != this)
+		if (instance == null) {
+			instance = this;
+		} else if (instance != this)
 			Destroy (gameObject);
 
 	}

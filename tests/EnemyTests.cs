@@ -150,7 +150,7 @@ public class EnemyTests : GameTest
         Alone();
         var player = Find<Player>();
         ControllerNuclearEnemy.checkZen = true;
-        Map_Controller._LeveUpEnemy = true;
+        Map_Controller._LevelUpEnemy = true;
         Run("frames 2");
         Assert.Equal("BulletEnemy_D90", Find<Nuclear_Missile>().tag);
         for (int f = 0; f < 500 && player.healthPlayer == 1000; f++)

@@ -69,7 +69,7 @@ public class MapTests : GameTest
                 if (name.StartsWith("Map_"))
                     placements++;
             }
-            if (Map_Controller._LeveUpEnemy && levelUpAt == 0)
+            if (Map_Controller._LevelUpEnemy && levelUpAt == 0)
                 levelUpAt = placements;
         }
         Assert.Equal(14, levelUpAt);

@@ -81,7 +81,7 @@ public class RuleTests : GameTest
         Run("frames 1");
         Assert.Equal(2, tower.health);
         tower.healthInLevel[0] = 5;
-        Map_Controller._LeveUpEnemy = true;
+        Map_Controller._LevelUpEnemy = true;
         Run("frames 2");
         Assert.Equal(5, tower.health);
         Assert.Equal(2, tower.GetComponentInParent<EnemyContain>().countChir_Uped_Level);
